@@ -62,7 +62,7 @@ public class ShowAdmob : MonoBehaviour
     public void RequestShowSmallBanner()
     {
         string adUnitId = EncryptManager.getInstance().decode("Cg0rHTwSHAI2HDwJCgcnGi8IDQYqBy8CHBY2EToZCgcnECsUBg==");
-        bannerView = new GoogleMobileAds.Api.BannerView(banerUnitId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Top);
+        bannerView = new GoogleMobileAds.Api.BannerView(adUnitId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Top);
         // Called when an ad request has successfully loaded.
         bannerView.OnAdLoaded += HandleAdLoaded;
         // Called when an ad request failed to load.

@@ -92,15 +92,9 @@ namespace UnityEngine
 			GoogleMobileAds.Api.RewardBasedVideoAd.Instance = new GoogleMobileAds.Api.RewardBasedVideoAd();
 		}
 
-		static List<MonoBehaviour> Behaviours()
+		static IEnumerable<MonoBehaviour> Behaviours()
 		{
-			List<MonoBehaviour> found = new List<MonoBehaviour>();
-			foreach (GameObject go in objects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is MonoBehaviour b && b.awoken)
-							found.Add(b);
-			return found;
+			return Array.FindAll(Object.FindObjectsOfType<MonoBehaviour>(), b => b.awoken);
 		}
 
 		static void Load()

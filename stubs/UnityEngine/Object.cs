@@ -43,14 +43,26 @@ namespace UnityEngine
 			(obj is Component c ? c.gameObject : (GameObject)obj).keep = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object
+		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+
+		public static Object FindObjectOfType(Type type)
 		{
+			foreach (Object found in FindObjectsOfType<Object>())
+				if (type.IsInstanceOfType(found))
+					return found;
+			return null;
+		}
+
+		/// <summary>The components of active objects in the scene.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			List<T> found = new List<T>();
 			foreach (GameObject go in Engine.objects)
 				if (go.activeInHierarchy)
 					foreach (Component c in go.components)
-						if (c is T found)
-							return found;
-			return null;
+						if (c is T t)
+							found.Add(t);
+			return found.ToArray();
 		}
 	}
 

@@ -93,15 +93,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>Enabled boxes of active objects in the scene.</summary>
-		internal static List<BoxCollider2D> Boxes()
+		internal static BoxCollider2D[] Boxes()
 		{
-			List<BoxCollider2D> found = new List<BoxCollider2D>();
-			foreach (GameObject go in Engine.objects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is BoxCollider2D box && box.enabled)
-							found.Add(box);
-			return found;
+			return Array.FindAll(Object.FindObjectsOfType<BoxCollider2D>(), box => box.enabled);
 		}
 
 		internal static bool Overlap(BoxCollider2D a, BoxCollider2D b)
@@ -126,10 +120,10 @@ namespace UnityEngine
 		/// <summary>OnTriggerEnter2D and OnTriggerExit2D to the scripts of both objects.</summary>
 		internal static void SendTriggers()
 		{
-			List<BoxCollider2D> boxes = Boxes();
+			BoxCollider2D[] boxes = Boxes();
 			HashSet<(BoxCollider2D, BoxCollider2D)> now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-			for (int i = 0; i < boxes.Count; i++)
-				for (int j = i + 1; j < boxes.Count; j++)
+			for (int i = 0; i < boxes.Length; i++)
+				for (int j = i + 1; j < boxes.Length; j++)
 					if ((boxes[i].isTrigger || boxes[j].isTrigger) && !OneBody(boxes[i].go, boxes[j].go) && Overlap(boxes[i], boxes[j]))
 						now.Add(boxes[i].id < boxes[j].id ? (boxes[i], boxes[j]) : (boxes[j], boxes[i]));
 			foreach ((BoxCollider2D, BoxCollider2D) pair in now)
