@@ -44,6 +44,9 @@ public class BulletPlayer_Controller : MonoBehaviour {
 		// This is a fraction of runSpeed: 0.45 * 8.8 gives a target horizontal speed of about
 		// 3.96.
 		normalizedHorizontalSpeed = 0.45f;
+		StartCoroutine (EncryptManager.getInstance().decode("ByYLLBwpOhQQPQAJNjc="));
+
+		StartCoroutine (EncryptManager.getInstance().decode("DSIVByMpNSYtKA=="));
 	}
 
 	void start(){

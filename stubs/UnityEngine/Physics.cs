@@ -48,7 +48,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		internal const float Skin = 1e-4f;
+		internal const float Skin = 1e-4f, ContactOffset = 0.01f;
 		internal static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
 		/// <summary>The nearest box on the mask's layers that the segment touches; a start inside counts.</summary>
@@ -98,11 +98,12 @@ namespace UnityEngine
 			return Array.FindAll(Object.FindObjectsOfType<BoxCollider2D>(), box => box.enabled);
 		}
 
+		/// <summary>Boxes that touch or nearly touch count, as they do for Unity's triggers.</summary>
 		internal static bool Overlap(BoxCollider2D a, BoxCollider2D b)
 		{
 			a.Bounds(out float ax0, out float ay0, out float ax1, out float ay1);
 			b.Bounds(out float bx0, out float by0, out float bx1, out float by1);
-			return ax0 < bx1 - Skin && bx0 < ax1 - Skin && ay0 < by1 - Skin && by0 < ay1 - Skin;
+			return ax0 <= bx1 + ContactOffset && bx0 <= ax1 + ContactOffset && ay0 <= by1 + ContactOffset && by0 <= ay1 + ContactOffset;
 		}
 
 		/// <summary>True when one object is the other or holds it: such boxes belong to one body.</summary>
