@@ -272,14 +272,10 @@ namespace UnityEngine
 			GameObject go = new GameObject(from.name) { tag = from.tag, layer = from.layer, selfActive = from.selfActive };
 			map[from] = go;
 			map[from.transform] = go.transform;
+			go.transform.parent = parent;
 			go.transform.localPosition = from.transform.localPosition;
 			go.transform.localScale = from.transform.localScale;
 			go.transform.eulerAngles = from.transform.eulerAngles;
-			if (parent != null)
-			{
-				go.transform.p = parent;
-				parent.children.Add(go.transform);
-			}
 			foreach (Component c in from.components)
 				if (!(c is Transform))
 				{
