@@ -232,6 +232,8 @@ public class EnemyController : MonoBehaviour {
 		} else if (typeEnemy == TypeEnemy.Enemy4) {
 			MainScene.Instance.InstanceTextScore( 300,transform.position);
 			_animator.Play (EncryptManager.getInstance ().decode ("Bi0dNRdyHAcRPQ=="));
+			StopCoroutine (EncryptManager.getInstance ().decode ("Bi0dNRdyHA4XLgsTMw=="));
+			StopCoroutine (EncryptManager.getInstance ().decode ("Bi0dNRdyHA4XLgsCLDQW"));
 		}
 		// Setting int.MinValue leaves the mask with only layer 31, so the enemy stops colliding
 		// with normal platforms.
@@ -374,11 +376,11 @@ public class EnemyController : MonoBehaviour {
 	IEnumerator Enemy4_StartShoot(){
 		while(true){
 			yield return new WaitForSeconds (2.2f);
-			// The enemy fires only while its height is within [posEnemyShootMin, posEnemyShootMax]
-			// and after it has started running, checked every 2.2 seconds.
+			// The enemy fires only while its height is within [posEnemyShootMin, posEnemyShootMax],
+			// after it has started running and while it lives, checked every 2.2 seconds.
 			if(transform.localPosition.y >= posEnemyShootMin){
 			if(transform.localPosition.y <= posEnemyShootMax){
-			if(startRun){
+			if(startRun && !enemyDie){
 				StartCoroutine (EncryptManager.getInstance ().decode ("Bi0dNRdyHBAQNwEy"));
 				_animator.Play (EncryptManager.getInstance ().decode ("Bi0dNRdyHBAQNwEy"));
 				StartCoroutine (EncryptManager.getInstance ().decode ("Bi0dNRdyHAIWMQMnNyoXNigqOg=="));
@@ -390,6 +392,7 @@ public class EnemyController : MonoBehaviour {
 
 	System.Collections.IEnumerator Enemy4_Shoot(){
 		yield return new WaitForSeconds (0.26f);
+		if (enemyDie) yield break;
 		SoundManager.EnemyShoot ();
 
 		// The bullet spawns 0.6 to the left and 0.18 below the enemy. Both branches use the same
@@ -406,6 +409,7 @@ public class EnemyController : MonoBehaviour {
 
 	System.Collections.IEnumerator Enemy4_AnimationFly(){
 		yield return new WaitForSeconds (0.526f);
+		if (enemyDie) yield break;
 		_animator.Play (EncryptManager.getInstance ().decode ("Bi0dNRdyHAUUIQ=="));
 	}
 }

@@ -70,9 +70,8 @@ public class HomeScene : MonoBehaviour {
 	}
 
 	void Update() {
-		// GetKey is true every frame the key is held, so this branch repeats each frame until
-		// release.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only in the frame the key goes down, so a held key counts once.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			PriraDor.SoundManager.Pause (); 
 			PriraDor.SoundManager.PlayClickButton ();
 			popupExit.SetActive (true);

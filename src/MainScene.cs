@@ -125,12 +125,12 @@ public class MainScene : MonoBehaviour {
 
 	void Update () {
 		if (Input.GetKey (KeyCode.Escape)) {
-			// Unlike ButtonPause this does not set isStopClick, so the timer keeps counting while
-			// paused this way.
+			// As in ButtonPause, isStopClick blocks a second pause and stops the timer.
 			if(!isStopClick){
 				PriraDor.SoundManager.Pause ();
 				popupPause.SetActive (true);
 				moveButton_Parent.SetActive (false);
+				isStopClick = true;
 				Time.timeScale = 0;
 			}
 		}

@@ -17,7 +17,7 @@ public class ShowAdmob : MonoBehaviour
     /// The first instance is kept across scenes and any later copy destroys itself. This keeps one
     /// set of ad objects and handlers.
     /// </summary>
-    void Awake() { if (mInstance) { Destroy(this.gameObject); } else { mInstance = this; DontDestroyOnLoad(this.gameObject); } }
+    void Awake() { if (mInstance && mInstance != this) { Destroy(this.gameObject); } else { mInstance = this; DontDestroyOnLoad(this.gameObject); } }
 
     private GoogleMobileAds.Api.BannerView bannerView;
     private GoogleMobileAds.Api.InterstitialAd interstitial;
@@ -56,18 +56,19 @@ public class ShowAdmob : MonoBehaviour
     }
 
     /// <summary>
-    /// Builds a new banner on every call and attaches handlers to that new object. bannerView stays
-    /// null until this runs.
+    /// Destroys the previous banner, builds a new one on every call and attaches handlers to that new
+    /// object. bannerView stays null until this runs.
     /// </summary>
     public void RequestShowSmallBanner()
     {
         string adUnitId = EncryptManager.getInstance().decode("Cg0rHTwSHAI2HDwJCgcnGi8IDQYqBy8CHBY2EToZCgcnECsUBg==");
+        if (bannerView != null) { bannerView.Destroy(); }
         bannerView = new GoogleMobileAds.Api.BannerView(adUnitId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Top);
         // Called when an ad request has successfully loaded.
         bannerView.OnAdLoaded += HandleAdLoaded;
         // Called when an ad request failed to load.
         bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-        bannerView.OnAdLoaded += HandleAdOpened;
+        bannerView.OnAdOpening += HandleAdOpened;
         // Called when the user returned from the app after an ad click.
         bannerView.OnAdClosed += HandleAdClosed;
         // Called when the ad click caused the user to leave the application.

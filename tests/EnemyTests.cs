@@ -133,15 +133,20 @@ public class EnemyTests
 	{
 		Play.Start();
 		MainScene main = Play.ToLevel();
-		EnemyController flyer = Place.Enemy(TypeEnemy.Enemy4, 3, 1);
-		flyer.posEnemy4Min = 0.5f;
-		flyer.posEnemy4Max = 1.5f;
-		flyer.posEnemyShootMin = -10;
-		flyer.posEnemyShootMax = 10;
-		Place.On(flyer);
+		EnemyController Flyer()
+		{
+			EnemyController made = Place.Enemy(TypeEnemy.Enemy4, 3, 1);
+			made.posEnemy4Min = 0.5f;
+			made.posEnemy4Max = 1.5f;
+			made.posEnemyShootMin = -10;
+			made.posEnemyShootMax = 10;
+			return Place.On(made);
+		}
+		EnemyController flyer = Flyer(), headHit = Flyer();
+		tk2dSpriteAnimator flyerClip = flyer.GetComponent<tk2dSpriteAnimator>(), headHitClip = headHit.GetComponent<tk2dSpriteAnimator>();
 		Host.Wait(2.5f);
 		Assert.True(Play.Heard("soundEnemyShoot"));
-		Assert.Equal(Play.Hidden("Bi0dNRdyHBAQNwEy"), flyer.GetComponent<tk2dSpriteAnimator>().lastClip);
+		Assert.Equal(Play.Hidden("Bi0dNRdyHBAQNwEy"), flyerClip.lastClip);
 		Transform bullet = main.Ins_Obj_Parent.transform.GetChild(0);
 		Assert.InRange(bullet.position.x, 2.3f, 2.4f);
 		float bulletX = bullet.position.x;
@@ -153,12 +158,21 @@ public class EnemyTests
 		Host.Wait(2.5f);
 		Assert.False(bullet);
 
+		// Killed 0.5 s before a shot is due, and 0.1 s after one was taken.
+		Host.Wait(1.5f);
 		flyer.Enemy4Die();
 		Assert.Equal(300, GameContex.numScore);
 		Assert.True(Play.Heard("enemyFly_Die"));
-		float y = flyer.transform.position.y;
-		Host.Wait(1);
+		Host.Wait(0.6f);
+		Play.Output.Clear();
+		headHit.EnemyDie_TriggerHead();
+		float y = flyer.transform.position.y, headHitY = headHit.transform.position.y;
+		Host.Wait(0.5f);
 		Assert.Equal(y, flyer.transform.position.y);
+		Assert.Equal(headHitY, headHit.transform.position.y);
+		Assert.False(Play.Heard("soundEnemyShoot"));
+		Assert.Equal(Play.Hidden("Bi0dNRdyHAcRPQ=="), flyerClip.lastClip);
+		Assert.Equal(Play.Hidden("Bi0dNRdyHAcRPQ=="), headHitClip.lastClip);
 	}
 
 	[Fact]

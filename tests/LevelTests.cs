@@ -118,8 +118,7 @@ public class LevelTests
 		Assert.Equal(1, Time.timeScale);
 
 		Host.Run("key Escape");
-		Assert.True(main.popupPause.activeSelf);
-		Assert.False(main.isStopClick);
+		Assert.True(main.popupPause.activeSelf && main.isStopClick);
 		Assert.Equal(0, Time.timeScale);
 	}
 

@@ -42,9 +42,12 @@ public class MenuTests
 
 		HomeScene.Instance.popupExit.SetActive(false);
 		Play.Output.Clear();
-		Host.Run("key Escape");
+		Engine.keys.Add(KeyCode.Escape);
+		Host.Wait(0.1f);
+		Engine.keys.Clear();
 		Assert.True(HomeScene.Instance.popupExit.activeSelf);
-		Assert.True(Play.Heard("pause") && Play.Heard("soundClickButton"));
+		Assert.Single(Play.Output, line => line == "sound: pause");
+		Assert.Single(Play.Output, line => line == "sound: soundClickButton");
 		Assert.True(Play.Logged(Play.InterstitialOpened));
 
 		Play.Output.Clear();
@@ -169,5 +172,22 @@ public class MenuTests
 		Assert.True(Play.Logged("CyIWPAIjESYPORwiASILPQoQKicdNyIpIicdPE4jNSYWLE40JiAdMRgjJ20="));
 		Assert.True(Play.Logged("CyIWPAIjESYPORwiASILPQoQKicdNyE2Ji0dPE4jNSYWLE40JiAdMRgjJw=="));
 		Assert.True(Play.Logged("ESYPORwiYyEZKwsiYzURPAspYyIceAc1Yy0XLE40JiIcIU4/JjdW"));
+	}
+
+	[Fact]
+	public void AdManagerFoundBeforeItsAwakeKeepsItself()
+	{
+		Play.Start();
+		Engine.Reset();
+		ShowAdmob found = null;
+		Engine.SceneBuilder = name =>
+		{
+			new GameObject("ShowAdmob").AddComponent<ShowAdmob>();
+			found = ShowAdmob.Instance;
+		};
+		Application.LoadLevel(Scenes.Home);
+		Host.Wait(0.1f);
+		Assert.True(found);
+		Assert.Same(found, ShowAdmob.Instance);
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-ins for the Facebook SDK, OneSignal push and Google Mobile Ads, not those SDKs: plain
 // replacements that reach no network and pay nothing. FB.Init completes at once; an ad request
-// loads at once and raises its loaded event; showing a loaded interstitial or video raises its
-// opening event and uses it up. What they do goes to the engine's output.
+// loads at once and raises its loaded event (a banner without an ad unit id fails); showing a
+// loaded interstitial or video raises its opening event and uses it up. What they do goes to the
+// engine's output.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -77,14 +78,24 @@ namespace GoogleMobileAds.Api
 	{
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdOpening;
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
+		readonly string adUnitId;
 
-		public BannerView(string adUnitId, AdSize size, AdPosition position) { }
+		public BannerView(string adUnitId, AdSize size, AdPosition position) { this.adUnitId = adUnitId; }
 
-		public void LoadAd(AdRequest request) { OnAdLoaded?.Invoke(this, EventArgs.Empty); }
+		public void LoadAd(AdRequest request)
+		{
+			if (string.IsNullOrEmpty(adUnitId))
+				OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "no ad unit id" });
+			else
+				OnAdLoaded?.Invoke(this, EventArgs.Empty);
+		}
 
 		public void Show() { Engine.Output("ad: banner shown"); }
+
+		public void Destroy() { Engine.Output("ad: banner destroyed"); }
 	}
 
 	/// <summary>What the interstitial and the rewarded video share: load at once, show once.</summary>

@@ -16,6 +16,7 @@ namespace UnityEngine
 		public static Action<string> SceneBuilder;
 		/// <summary>Keys that Input.GetKey finds held.</summary>
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> keysLastFrame = new HashSet<KeyCode>();
 		/// <summary>What Resources.Load finds, by name.</summary>
 		public static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
@@ -73,6 +74,8 @@ namespace UnityEngine
 			DestroyDoomed();
 			if (levelToLoad != null)
 				Load();
+			keysLastFrame.Clear();
+			keysLastFrame.UnionWith(keys);
 		}
 
 		/// <summary>A fresh engine: no objects, assets, keys, saved settings or plug-in state.</summary>
@@ -84,6 +87,7 @@ namespace UnityEngine
 			doomed.Clear();
 			assets.Clear();
 			keys.Clear();
+			keysLastFrame.Clear();
 			levelToLoad = null;
 			Time.timeScale = 1;
 			PlayerPrefs.DeleteAll();

@@ -83,6 +83,8 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static bool GetKey(KeyCode key) { return Engine.keys.Contains(key); }
+		/// <summary>Held in this frame and not in the one before.</summary>
+		public static bool GetKeyDown(KeyCode key) { return GetKey(key) && !Engine.keysLastFrame.Contains(key); }
 	}
 
 	public static class Application
