@@ -57,13 +57,14 @@ namespace UnityEngine
 			frame++;
 			deltaTime = seconds * Time.timeScale;
 			clock += deltaTime;
-			foreach (MonoBehaviour b in Behaviours())
+			MonoBehaviour[] behaviours = Behaviours();
+			foreach (MonoBehaviour b in behaviours)
 				if (!b.started && b.enabled && b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
 					Send(b, "Start", null);
 				}
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 				if (b.started && b.enabled && b.gameObject.activeInHierarchy)
 					Send(b, "Update", null);
 			foreach (Routine r in routines.ToArray())
@@ -96,7 +97,7 @@ namespace UnityEngine
 			GoogleMobileAds.Api.RewardBasedVideoAd.Instance = new GoogleMobileAds.Api.RewardBasedVideoAd();
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours()
+		static MonoBehaviour[] Behaviours()
 		{
 			return Array.FindAll(Object.FindObjectsOfType<MonoBehaviour>(), b => b.awoken);
 		}
