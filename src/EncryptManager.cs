@@ -23,14 +23,12 @@ using System.Text;
 		/// </summary>
 		public string decode(string text){
 			byte[] decoded = Convert.FromBase64String(text);
-			string hmd = xorMessage(Encoding.UTF8.GetString(decoded));
-			return hmd;
+			return xorMessage(Encoding.UTF8.GetString(decoded));
 		}
 
 		public string encode (string text) {
 			byte[] bytesToEncode = Encoding.UTF8.GetBytes(xorMessage(text));
-			string returnValue = Convert.ToBase64String(bytesToEncode);
-			return returnValue;
+			return Convert.ToBase64String(bytesToEncode);
 		}
 
 		/// <summary>
@@ -44,12 +42,12 @@ using System.Text;
 				char[] keyArray = KEY.ToCharArray();
 				char[] messageArray = message.ToCharArray();
 				int length = messageArray.Length;
-				int length2 = keyArray.Length;
+				int keyLength = keyArray.Length;
 				char[] output = new char[length];
 
 				for (int i = 0; i < length; i++)
 				{
-					output[i] = (char)(messageArray[i] ^ keyArray[i % length2]);
+					output[i] = (char)(messageArray[i] ^ keyArray[i % keyLength]);
 				}
 
 				messageArray = null;
