@@ -26,7 +26,7 @@ public class BulletEnemy_Controller : MonoBehaviour {
 		tranform_Cache.Translate (Vector3.left * 1.56f * Time.deltaTime);
 		// A short vertical probe, 0.028 above to 0.028 below the centre, against the map mask; any
 		// hit destroys the bullet.
-		RaycastHit2D hit = Physics2D.Linecast(new Vector2(this.transform.position.x, this.transform.position.y + 0.028f), new Vector2(this.transform.position.x, this.transform.position.y - 0.028f),(int) MainScene.Instance.mask_DefaultMap);
+		RaycastHit2D hit = Physics2D.Linecast(new Vector2(this.transform.position.x, this.transform.position.y + 0.028f), new Vector2(this.transform.position.x, this.transform.position.y - 0.028f),MainScene.Instance.mask_DefaultMap);
 		if(hit && hit.collider != null){
 			Destroy(this.gameObject);
 		}

@@ -100,7 +100,7 @@ public class BulletPlayer_Controller : MonoBehaviour {
 		ItemStartRun ();
 		// The downward probe runs from 0.1 above to 0.18 below the centre, so it catches enemies
 		// the bullet lands on.
-		RaycastHit2D hit = Physics2D.Linecast(new Vector2(this.transform.position.x, this.transform.position.y + 0.1f), new Vector2(this.transform.position.x, this.transform.position.y - 0.18f),(int) bulletMask);
+		RaycastHit2D hit = Physics2D.Linecast(new Vector2(this.transform.position.x, this.transform.position.y + 0.1f), new Vector2(this.transform.position.x, this.transform.position.y - 0.18f),bulletMask);
 		if(hit && hit.collider != null){
 			// Both tags lead to a head-stomp death, and the target must have an EnemyController.
 			if(hit.transform.gameObject.tag == EncryptManager.getInstance().decode("Bi0dNRc=") || hit.transform.gameObject.tag == EncryptManager.getInstance().decode("Bi0dNRd0")){
@@ -117,7 +117,7 @@ public class BulletPlayer_Controller : MonoBehaviour {
 		}
 		// The horizontal probe is 0.302 wide and sits 0.1 below the centre. Any contact on this
 		// mask removes the bullet.
-		RaycastHit2D hitDoiHuong = Physics2D.Linecast(new Vector2(this.transform.position.x - 0.151f, this.transform.position.y - 0.1f), new Vector2(this.transform.position.x + 0.151f, this.transform.position.y - 0.1f),(int) bulletDoiHuong);
+		RaycastHit2D hitDoiHuong = Physics2D.Linecast(new Vector2(this.transform.position.x - 0.151f, this.transform.position.y - 0.1f), new Vector2(this.transform.position.x + 0.151f, this.transform.position.y - 0.1f),bulletDoiHuong);
 		Debug.DrawLine (new Vector2(this.transform.position.x - 0.151f, this.transform.position.y - 0.1f), new Vector2(this.transform.position.x + 0.151f, this.transform.position.y - 0.1f), Color.yellow);
 		if(hitDoiHuong && hitDoiHuong.collider != null){
 			Destroy(gameObject);

@@ -136,7 +136,7 @@ public class EnemyController : MonoBehaviour {
 								if(enemyCanDoiHuong){
 								// An edge check: if no ground lies 0.28 below a point ahead of the
 								// body, the enemy turns around.
-								RaycastHit2D hit = Physics2D.Linecast (new Vector3 (transform.position.x - box2d.size.x * revert, transform.position.y), new Vector3 (transform.position.x - box2d.size.x * revert, transform.position.y - 0.28f), (int)groundMask);
+								RaycastHit2D hit = Physics2D.Linecast (new Vector3 (transform.position.x - box2d.size.x * revert, transform.position.y), new Vector3 (transform.position.x - box2d.size.x * revert, transform.position.y - 0.28f), groundMask);
 								if(hit.collider == null){
 										normalizedHorizontalSpeed = -normalizedHorizontalSpeed;
 										// Turning flips the sprite and both probe offsets, so the
@@ -149,7 +149,7 @@ public class EnemyController : MonoBehaviour {
 								}
 								// A wall check: a vertical probe ahead hits the brick mask, and
 								// the enemy reverses.
-								RaycastHit2D hitBrick = Physics2D.Linecast (new Vector3 (transform.position.x - box2d.size.x * revertBrick, transform.position.y - 0.28f), new Vector3 (transform.position.x - box2d.size.x * revertBrick, transform.position.y + 0.1f), (int)groundMaskBrick);
+								RaycastHit2D hitBrick = Physics2D.Linecast (new Vector3 (transform.position.x - box2d.size.x * revertBrick, transform.position.y - 0.28f), new Vector3 (transform.position.x - box2d.size.x * revertBrick, transform.position.y + 0.1f), groundMaskBrick);
 								if (hitBrick.collider != null) {
 										normalizedHorizontalSpeed = -normalizedHorizontalSpeed;
 										transform.localScale = new Vector3 (-transform.localScale.x, transform.localScale.y, transform.localScale.z);
@@ -181,7 +181,7 @@ public class EnemyController : MonoBehaviour {
 			if (_controller.isGrounded) {
 				// The integer Range excludes the max, so the jump height picks from 2 to
 				// posEnemy3FlyMax-1. With 2 or less it returns 2.
-				int posEnemy3 = (int)UnityEngine.Random.Range(2,posEnemy3FlyMax);
+				int posEnemy3 = UnityEngine.Random.Range(2,posEnemy3FlyMax);
 				// For example, with posEnemy3 = 3 and gravity -25, the upward speed is sqrt(75),
 				// about 8.66.
 				_velocity.y = Mathf.Sqrt( posEnemy3 * 1 * -gravity );
