@@ -183,11 +183,11 @@ public class MainScene : MonoBehaviour {
 		// reward.
 		if ( GameContex.numCoin == 30) {
 			PriraDor.SoundManager.Sound1Up();
-			GameObject coin_ins = (GameObject) Instantiate (s1Up , Vector3.zero , Quaternion.identity);
-			Transform coin_ins_trans = coin_ins.transform;
-			coin_ins_trans.parent = this.textCoin.transform;
-			coin_ins_trans.localPosition = Vector3.zero;
-			StartCoroutine (Destroy_hOneUp (coin_ins));
+			GameObject oneUp_ins = (GameObject) Instantiate (s1Up , Vector3.zero , Quaternion.identity);
+			Transform oneUp_ins_trans = oneUp_ins.transform;
+			oneUp_ins_trans.parent = this.textCoin.transform;
+			oneUp_ins_trans.localPosition = Vector3.zero;
+			StartCoroutine (Destroy_hOneUp (oneUp_ins));
 			GameContex.numCoin = 0;
 			GameContex.numLifes += 1;
 			textCoin.text = EncryptManager.getInstance().decode("O2NI") + GameContex.numCoin;
@@ -240,10 +240,10 @@ public class MainScene : MonoBehaviour {
 
 	public void StartEffectWin () {
 		StartCoroutine (EncryptManager.getInstance().decode("AiccHQggJiAMDwco"));
-		GameObject coin_ins = (GameObject) Instantiate (effectWinObj , Vector3.zero , Quaternion.identity);
-		Transform coin_ins_trans = coin_ins.transform;
-		coin_ins_trans.parent = this.transform;
-		coin_ins_trans.localPosition = Vector3.zero;
+		GameObject effectWin_ins = (GameObject) Instantiate (effectWinObj , Vector3.zero , Quaternion.identity);
+		Transform effectWin_ins_trans = effectWin_ins.transform;
+		effectWin_ins_trans.parent = this.transform;
+		effectWin_ins_trans.localPosition = Vector3.zero;
 	}
 
 	IEnumerator AddEffectWin () {
@@ -253,12 +253,12 @@ public class MainScene : MonoBehaviour {
 		while (true) {
 			yield return new WaitForSeconds (0.5f);
 			numeffect +=1;
-			GameObject coin_ins = (GameObject) Instantiate (effectWinObj , Vector3.zero , Quaternion.identity);
-			Transform coin_ins_trans = coin_ins.transform;
-			coin_ins_trans.parent = this.transform;
+			GameObject effectWin_ins = (GameObject) Instantiate (effectWinObj , Vector3.zero , Quaternion.identity);
+			Transform effectWin_ins_trans = effectWin_ins.transform;
+			effectWin_ins_trans.parent = this.transform;
 			// Random offsets, x from -3.0 to 2.9 and y from 1.2 to 2.7 in steps of 0.1, since the
 			// int Range excludes its upper bound.
-			coin_ins_trans.localPosition = new Vector3 (UnityEngine.Random.Range(  -30 , 30 ) / 10f , UnityEngine.Random.Range(  12 , 28) / 10f , 0);
+			effectWin_ins_trans.localPosition = new Vector3 (UnityEngine.Random.Range(  -30 , 30 ) / 10f , UnityEngine.Random.Range(  12 , 28) / 10f , 0);
 			// Ten extra bursts, one every 0.5 s, after the one made at once in StartEffectWin.
 			if ( numeffect >= 10 ) {
 				break;
