@@ -15,6 +15,6 @@ public class GameContex {
 	public static bool isShooting;
 	public static bool isShield;	
 
-	public static bool admodShowReadyScene = true;
+	public static bool admobShowReadyScene = true;
 
 }

@@ -24,10 +24,10 @@ public class ReadyScene : MonoBehaviour {
         
         // The flag lets the interstitial show once. Clearing it stops it showing again until
         // something sets the flag.
-        if (GameContex.admodShowReadyScene == true)
+        if (GameContex.admobShowReadyScene == true)
         {
             ShowAdmob.Instance.ShowBigBanner();
-            GameContex.admodShowReadyScene = false;
+            GameContex.admobShowReadyScene = false;
         }
 
     }

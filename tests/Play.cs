@@ -19,7 +19,7 @@ static class Play
 		GameContex.curLevel = 1;
 		GameContex.nextLevel = 2;
 		GameContex.isSupperMario = GameContex.isShooting = GameContex.isShield = false;
-		GameContex.admodShowReadyScene = true;
+		GameContex.admobShowReadyScene = true;
 		Output.Clear();
 		Engine.Output = line =>
 		{
