@@ -19,7 +19,7 @@ public class EnemyHoaController : MonoBehaviour
 		float randomNum = UnityEngine.Random.Range (1, 16)/10.0f;
 		float time = UnityEngine.Random.Range (1, 36)/10.0f;
 		if(randomNum <= 1){
-			StartCoroutine(Start_MoveUp_Fist(time));
+			StartCoroutine(Start_MoveUp_First(time));
 		}
 	}
 	
@@ -28,7 +28,7 @@ public class EnemyHoaController : MonoBehaviour
 	
 	}
 
-    IEnumerator Start_MoveUp_Fist(float time)
+    IEnumerator Start_MoveUp_First(float time)
     {
         yield return new WaitForSeconds(time);
 		StartCoroutine (EncryptManager.getInstance ().decode ("Bi0dNRcZDiwOPTs2"));
