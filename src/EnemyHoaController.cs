@@ -14,8 +14,9 @@ public class EnemyHoaController : MonoBehaviour
 	void Start () {
 		posDown = this.transform.localPosition.y;
 		posUp = posDown + 1.011f;
-		// Range(1,16) gives 1 to 15, so randomNum <= 1 only at 1 to 1.0 exactly: about a one in
-		// fifteen chance of an early first rise after 0.1 to 3.5 seconds.
+		// Range(1,16) gives 1 to 15, so randomNum runs from 0.1 to 1.5 and is at most 1 ten times
+		// in fifteen. Only then does the plant start its loop, with a first rise after 0.1 to 3.5
+		// seconds.
 		float randomNum = UnityEngine.Random.Range (1, 16)/10.0f;
 		float time = UnityEngine.Random.Range (1, 36)/10.0f;
 		if(randomNum <= 1){

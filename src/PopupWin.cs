@@ -32,7 +32,7 @@ public class PopupWin : MonoBehaviour {
 		PriraDor.SoundManager.PlayClickButton ();
 		GameContex.curLevel = GameContex.nextLevel;
         Application.LoadLevel(EncryptManager.getInstance().decode("DiIRNg=="));
-        // The interstitial is requested only when the level being entered is odd, for example 3 or
+        // The interstitial is shown only when the level being entered is odd, for example 3 or
         // 5.
         if (GameContex.curLevel % 2 == 1)
         {
