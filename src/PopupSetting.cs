@@ -32,9 +32,7 @@ public class PopupSetting : MonoBehaviour {
     public void MusicButton()
     {
         // Flips between 1 and 2. An unsaved key reads 0 and becomes 1, so the first press mutes.
-        int _temp = PlayerPrefs.GetInt(EncryptManager.getInstance().decode("DjYLMQ0QIi8NPQ=="));
-
-        if (_temp == 1)
+        if (PlayerPrefs.GetInt(EncryptManager.getInstance().decode("DjYLMQ0QIi8NPQ==")) == 1)
         {
             PlayerPrefs.SetInt(EncryptManager.getInstance().decode("DjYLMQ0QIi8NPQ=="), 2);
         }
@@ -61,9 +59,9 @@ public class PopupSetting : MonoBehaviour {
 
     public void SoundButton()
     {
-        int _temp = PlayerPrefs.GetInt(EncryptManager.getInstance().decode("ECwNNgoQIi8NPQ=="));
+        int oldSoundSetting = PlayerPrefs.GetInt(EncryptManager.getInstance().decode("ECwNNgoQIi8NPQ=="));
 
-        if (_temp == 1)
+        if (oldSoundSetting == 1)
         {
             PlayerPrefs.SetInt(EncryptManager.getInstance().decode("ECwNNgoQIi8NPQ=="), 2);
         }
@@ -85,7 +83,7 @@ public class PopupSetting : MonoBehaviour {
 
         PriraDor.SoundManager.PlayHomeBG();
 
-        Debug.Log(EncryptManager.getInstance().decode("Ki0MCwEzLSdY") + _temp);
+        Debug.Log(EncryptManager.getInstance().decode("Ki0MCwEzLSdY") + oldSoundSetting);
     }
 
     public void BackButton()
